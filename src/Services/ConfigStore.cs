@@ -19,6 +19,10 @@ namespace Almero.Mobile.Services
         
         public static string CurrentGroupId = "b5bd94a2-fe3b-4059-be76-1ebc7be2beed";        
         public static string ApiUrl { get; set; }
+        /// <summary>
+        /// The events backend's base address; the start may point it elsewhere.
+        /// </summary>
+        public static string BackendUrl { get; set; } = "https://events-backend.example";
 
         public static Models.Group CurrentGroup { get; set; }
         public static Models.Package CurrentPackage { get; set; }
@@ -33,7 +37,7 @@ namespace Almero.Mobile.Services
         /// </summary>
         public static async Task LoadData()
         {
-            ApiUrl = "https://events-backend.example/api/GetByGroupId?groupId=" + CurrentGroupId;
+            ApiUrl = BackendUrl + "/api/GetByGroupId?groupId=" + CurrentGroupId;
             await backend.getPackageFromApi();
             await ThemeService.LoadTheme();
         }

@@ -1,4 +1,3 @@
-using Almero.Mobile.Helpers;
 using Almero.Mobile.Models;
 using Almero.Mobile.ViewModels;
 using Microsoft.AppCenter.Analytics;
