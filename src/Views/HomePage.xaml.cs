@@ -32,7 +32,7 @@ namespace Almero.Mobile.Views
                 // Failures go to App Center tagged by module and method instead of crashing the
                 // page.
                 Crashes.TrackError(ex, analytic_and_crash_parameters);
-                Console.WriteLine("Almero.Mobile.Views.EventDetail.OnAppearing - " + ex.ToString());
+                Console.WriteLine("Almero.Mobile.Views.HomePage.OnAppearing - " + ex.ToString());
             }
         }
     }

@@ -29,6 +29,7 @@ public static class EventsServer
             try { context = await listener.GetContextAsync(); }
             catch (Exception) when (!listener.IsListening) { return; }
 
+            Console.WriteLine($"{context.Request.HttpMethod} {context.Request.Url.PathAndQuery}");
             var groupId = context.Request.QueryString["groupId"];
             JsonArray OfGroup(string list) =>
                 new(data[list].AsArray().Where(x => (string)x["groupId"] == groupId).Select(x => x.DeepClone()).ToArray());

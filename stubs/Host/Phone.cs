@@ -28,6 +28,7 @@ public class Phone : SynchronizationContext, IPlatformServices, ISystemResources
         Assembly.Load("Xamarin.Forms.Xaml");
         Device.PlatformServices = new Phone();
         Device.Info = new Display();
+        Device.SetIdiom(TargetIdiom.Phone);
         DependencyService.RegisterSingleton<ISystemResourcesProvider>(new Phone());
         mainThread.Start();
     }
@@ -64,6 +65,7 @@ public class Phone : SynchronizationContext, IPlatformServices, ISystemResources
         while (queue.Count > 0 || DateTime.UtcNow - lastWork < TimeSpan.FromSeconds(1));
     }
 
+    /// <summary>An exception that nothing catches ends the program, as it ends an app on a phone.</summary>
     static void Loop()
     {
         SetSynchronizationContext(new Phone());
@@ -71,19 +73,12 @@ public class Phone : SynchronizationContext, IPlatformServices, ISystemResources
         {
             if (!queue.TryTake(out var work))
             {
-                Report(Idle);
+                Idle();
                 work = queue.Take();
             }
-            Report(work);
+            work();
             lastWork = DateTime.UtcNow;
         }
-    }
-
-    /// <summary>An exception on the main thread is printed, as a phone logs it.</summary>
-    static void Report(Action work)
-    {
-        try { work(); }
-        catch (Exception e) { Console.WriteLine(e); }
     }
 
     /// <summary>Sends Appearing and Disappearing as pages come and go, then prints the screen.</summary>
