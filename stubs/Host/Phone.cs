@@ -13,6 +13,8 @@ namespace Almero.Host;
 
 public class Phone : SynchronizationContext, IPlatformServices, ISystemResourcesProvider, IIsolatedStorageFile
 {
+    /// <summary>The one phone: platform services, system resources, storage and main-thread context.</summary>
+    static readonly Phone phone = new();
     static readonly BlockingCollection<Action> queue = new();
     static readonly Thread mainThread = new(Loop) { IsBackground = true };
     static DateTime lastWork;
@@ -26,10 +28,10 @@ public class Phone : SynchronizationContext, IPlatformServices, ISystemResources
     {
         // Loaded up front, as on a phone, so DependencyService finds its XAML resource loader.
         Assembly.Load("Xamarin.Forms.Xaml");
-        Device.PlatformServices = new Phone();
+        Device.PlatformServices = phone;
         Device.Info = new Display();
         Device.SetIdiom(TargetIdiom.Phone);
-        DependencyService.RegisterSingleton<ISystemResourcesProvider>(new Phone());
+        DependencyService.RegisterSingleton<ISystemResourcesProvider>(phone);
         mainThread.Start();
     }
 
@@ -68,7 +70,7 @@ public class Phone : SynchronizationContext, IPlatformServices, ISystemResources
     /// <summary>An exception that nothing catches ends the program, as it ends an app on a phone.</summary>
     static void Loop()
     {
-        SetSynchronizationContext(new Phone());
+        SetSynchronizationContext(phone);
         while (true)
         {
             if (!queue.TryTake(out var work))
