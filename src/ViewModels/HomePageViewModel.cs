@@ -94,9 +94,15 @@ namespace Almero.Mobile.ViewModels
             System.Console.WriteLine("HomePageViewModel.getDataFromBackEnd - Pull to Refresh");            
             ShowLoading = true;
             ShowAlert = false;
-            // Failures are reported through the "MsgAlert" message, but non-HTTP exceptions are
-            // rethrown and end up here.
-            await ConfigStore.LoadData();
+            // Failures are reported through the "MsgAlert" message; non-HTTP exceptions are also
+            // rethrown, and end here, as the alert already shows them.
+            try
+            {
+                await ConfigStore.LoadData();
+            }
+            catch (Exception)
+            {
+            }
             // Resets the refresh indicator even when no message arrives, such as on a non-success
             // status.
             IsBusy = false;

@@ -147,5 +147,26 @@ public class AppTests : IDisposable
         Tap("refresh");
         Phone.Settle();
         Assert.DoesNotContain(Alert, Shows(Home, Spring));
+
+        // A Wi-Fi sign-in page answers in the backend's place: the alert shows and the app runs on.
+        backend.Close();
+        backend = SignInPage(port);
+        Tap("refresh");
+        Assert.DoesNotContain(Loading, Shows(Alert));
+        Phone.Settle();
+    }
+
+    static HttpListener SignInPage(int port)
+    {
+        var page = new HttpListener();
+        page.Prefixes.Add($"http://127.0.0.1:{port}/");
+        page.Start();
+        _ = Task.Run(async () =>
+        {
+            var context = await page.GetContextAsync();
+            await context.Response.OutputStream.WriteAsync("<html>Sign in to the Wi-Fi</html>"u8.ToArray());
+            context.Response.Close();
+        });
+        return page;
     }
 }
