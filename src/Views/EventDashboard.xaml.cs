@@ -18,9 +18,9 @@ namespace Almero.Mobile.Views
         {
             InitializeComponent();
             MasterBehavior = MasterBehavior.SplitOnPortrait;
-            // The detail page built in XAML is cached under id 0, so a menu entry whose View casts
-            // to 0 reuses it.
-            MenuPages.Add(0, (NavigationPage)Detail);
+            // The detail page built in XAML is cached under the id of EventDashboardViewModel, so
+            // the "Event Details" menu entry reuses it.
+            MenuPages.Add((int)NavView.EventDashboardViewModel, (NavigationPage)Detail);
         }
 
         public async Task NavigateFromMenu(Item item)
