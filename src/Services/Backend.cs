@@ -25,13 +25,13 @@ namespace Almero.Mobile.Services
             RefreshHTTPClient();
             // ApiUrl is used as a format string, so any braces in it would be read as
             // placeholders.
-            var url = new Uri(string.Format(Services.ConfigStore.ApiUrl, string.Empty));
+            var url = new Uri(string.Format(ConfigStore.ApiUrl, string.Empty));
             try
             {
                 var response = await client.GetAsync(url);
                 if (response.IsSuccessStatusCode)
                 {
-                    var package = Models.Package.FromJson(await response.Content.ReadAsStringAsync());
+                    var package = Package.FromJson(await response.Content.ReadAsStringAsync());
                     // Stores the package and group in ConfigStore before subscribers get the
                     // message.
                     PackageService.FilterByGroupId(ConfigStore.CurrentGroupId, package);

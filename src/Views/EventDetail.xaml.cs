@@ -29,7 +29,7 @@ namespace Almero.Mobile.Views
             }
             catch (Exception ex)
             {
-                Dictionary<string, string> properties = new System.Collections.Generic.Dictionary<string, string>
+                Dictionary<string, string> properties = new Dictionary<string, string>
 	            {
 		            { "Module", "EventDetail.xaml.cs" },
 		            { "Method", "BackItem_Clicked" },
